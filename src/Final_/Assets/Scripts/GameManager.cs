@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class GameManager
+{
+    private static GameManager instance=null;
+
+    public int LevelNumber=1;
+    public int deadEnemies = 0;
+    public bool cheased = false;
+    public bool flag = false;
+    public bool LevelFail = false;
+
+    private GameManager(){ }
+
+    public static GameManager Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new GameManager();
+            }
+            return instance;
+        }
+    }
+}
