@@ -170,7 +170,6 @@ namespace UnityEngine
 
     public enum RigidbodyConstraints
     {
-        None = 0,
         FreezeAll = 126
     }
 
@@ -181,7 +180,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        internal static readonly SortedDictionary<string, int> ints = new SortedDictionary<string, int>();
+        static readonly SortedDictionary<string, int> ints = new SortedDictionary<string, int>();
         public static IEnumerable<KeyValuePair<string, int>> All => ints;
 
         public static int GetInt(string key)
