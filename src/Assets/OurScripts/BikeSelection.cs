@@ -93,8 +93,7 @@ public class BikeSelection : MonoBehaviour
 
         if (PlayerPrefs.GetInt("coins") >= coins)
         {
-            int oldCoins = PlayerPrefs.GetInt("coins") - coins;
-            PlayerPrefs.SetInt("coins", oldCoins);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") - coins);
 
 
             BuyButtons.SetActive(false);
@@ -178,8 +177,7 @@ public class BikeSelection : MonoBehaviour
         for (int i = 1; i <= 100; i++)
         {
             yield return new WaitForSeconds(0.01f);
-            int temp = PlayerPrefs.GetInt("coins") + 1;
-            PlayerPrefs.SetInt("coins",temp);
+            PlayerPrefs.SetInt("coins",PlayerPrefs.GetInt("coins") + 1);
         }
     }
 }

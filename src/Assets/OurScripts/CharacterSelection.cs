@@ -109,8 +109,7 @@ public class CharacterSelection : MonoBehaviour
 
         if (PlayerPrefs.GetInt("coins") >= coins)
         {
-            int oldCoins = PlayerPrefs.GetInt("coins") - coins;
-            PlayerPrefs.SetInt("coins", oldCoins);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") - coins);
 
 
             BuyButtons.SetActive(false);
@@ -228,8 +227,7 @@ public class CharacterSelection : MonoBehaviour
         for (int i = 1; i <= 100; i++)
         {
             yield return new WaitForSeconds(0.01f);
-            int temp = PlayerPrefs.GetInt("coins") + 1;
-            PlayerPrefs.SetInt("coins", temp);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 1);
         }
     }
 }

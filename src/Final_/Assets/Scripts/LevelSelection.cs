@@ -108,8 +108,7 @@ public class LevelSelection : MonoBehaviour {
     {
         if (PlayerPrefs.GetInt("LevelNumber") < 10)
         {
-            int tempNo = PlayerPrefs.GetInt("LevelNumber") + 1;
-            PlayerPrefs.SetInt("LevelNumber", tempNo);
+            PlayerPrefs.SetInt("LevelNumber", PlayerPrefs.GetInt("LevelNumber") + 1);
             Congrats.SetActive(true);
             GameObject.Find("CongText").GetComponent<Text>().text = "Level " + PlayerPrefs.GetInt("LevelNumber");
         }

@@ -72,51 +72,43 @@ public class UIManager : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("LevelNumber") <= GameManager.Instance.LevelNumber)
                 {
-                    int tempNo = PlayerPrefs.GetInt("LevelNumber") + 1;
-                    PlayerPrefs.SetInt("LevelNumber", tempNo);
+                    PlayerPrefs.SetInt("LevelNumber", PlayerPrefs.GetInt("LevelNumber") + 1);
                 }
 
                 if (GameManager.Instance.LevelNumber == 1 && flag2)
                 {
                     flag2 = false;
-                    int tempNo = PlayerPrefs.GetInt("coins") + 500;
-                    PlayerPrefs.SetInt("coins", tempNo);
+                    PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 500);
                 }
                 if (GameManager.Instance.LevelNumber == 2 && flag2)
                 {
                     flag2 = false;
-                    int tempNo = PlayerPrefs.GetInt("coins") + 550;
-                    PlayerPrefs.SetInt("coins", tempNo);
+                    PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 550);
                 }
                 if (GameManager.Instance.LevelNumber == 4 && flag2)
                 {
                     flag2 = false;
-                    int tempNo = PlayerPrefs.GetInt("coins") + 650;
-                    PlayerPrefs.SetInt("coins", tempNo);
+                    PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 650);
                 }
                 if (GameManager.Instance.LevelNumber == 5 && flag2)
                 {
                     flag2 = false;
-                    int tempNo = PlayerPrefs.GetInt("coins") + 700;
-                    PlayerPrefs.SetInt("coins", tempNo);
+                    PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 700);
                 }
                 if (GameManager.Instance.LevelNumber == 7 && flag2)
                 {
                     flag2 = false;
-                    int tempNo = PlayerPrefs.GetInt("coins") + 800;
-                    PlayerPrefs.SetInt("coins", tempNo);
+                    PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 800);
                 }
                 if (GameManager.Instance.LevelNumber == 8 && flag2)
                 {
                     flag2 = false;
-                    int tempNo = PlayerPrefs.GetInt("coins") + 850;
-                    PlayerPrefs.SetInt("coins", tempNo);
+                    PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 850);
                 }
                 if (GameManager.Instance.LevelNumber == 10 && flag2)
                 {
                     flag2 = false;
-                    int tempNo = PlayerPrefs.GetInt("coins") + 950;
-                    PlayerPrefs.SetInt("coins", tempNo);
+                    PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 950);
                 }
                 Invoke("ShowLevelCompleteMenu", 2);
             }
@@ -138,14 +130,12 @@ public class UIManager : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("LevelNumber") <= GameManager.Instance.LevelNumber)
                 {
-                    int tempNo = PlayerPrefs.GetInt("LevelNumber") + 1;
-                    PlayerPrefs.SetInt("LevelNumber", tempNo);
+                    PlayerPrefs.SetInt("LevelNumber", PlayerPrefs.GetInt("LevelNumber") + 1);
                 }
                 if (GameManager.Instance.LevelNumber == 3 && flag2)
                 {
                     flag2 = false;
-                    int tempNo = PlayerPrefs.GetInt("coins") + 600;
-                    PlayerPrefs.SetInt("coins", tempNo);
+                    PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 600);
                 }
                 Invoke("ShowLevelCompleteMenu", 2);
             }
@@ -167,14 +157,12 @@ public class UIManager : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("LevelNumber") <= GameManager.Instance.LevelNumber)
                 {
-                    int tempNo = PlayerPrefs.GetInt("LevelNumber") + 1;
-                    PlayerPrefs.SetInt("LevelNumber", tempNo);
+                    PlayerPrefs.SetInt("LevelNumber", PlayerPrefs.GetInt("LevelNumber") + 1);
                 }
                 if (GameManager.Instance.LevelNumber == 6 && flag2)
                 {
                     flag2 = false;
-                    int tempNo = PlayerPrefs.GetInt("coins") + 750;
-                    PlayerPrefs.SetInt("coins", tempNo);
+                    PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 750);
                 }
                 Invoke("ShowLevelCompleteMenu", 2);
             }
@@ -196,14 +184,12 @@ public class UIManager : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("LevelNumber") <= GameManager.Instance.LevelNumber)
                 {
-                    int tempNo = PlayerPrefs.GetInt("LevelNumber") + 1;
-                    PlayerPrefs.SetInt("LevelNumber",tempNo);
+                    PlayerPrefs.SetInt("LevelNumber",PlayerPrefs.GetInt("LevelNumber") + 1);
                 }
                 if (GameManager.Instance.LevelNumber == 9 && flag2)
                 {
                     flag2 = false;
-                    int tempNo = PlayerPrefs.GetInt("coins") + 900;
-                    PlayerPrefs.SetInt("coins", tempNo);
+                    PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 900);
                 }
                 Invoke("ShowLevelCompleteMenu", 2);
             }

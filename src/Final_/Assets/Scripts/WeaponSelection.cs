@@ -76,8 +76,7 @@ public class WeaponSelection : MonoBehaviour
         GameObject.Find("ButtonSound").GetComponent<AudioSource>().Play();
         if (PlayerPrefs.GetInt("coins") >= coins)
         {
-            int temp = PlayerPrefs.GetInt("coins") - coins;
-            PlayerPrefs.SetInt("coins", temp);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") - coins);
             BuyButtons[0].SetActive(false);
             PlayerPrefs.SetInt("Shotgun",1);
         }
@@ -91,8 +90,7 @@ public class WeaponSelection : MonoBehaviour
         GameObject.Find("ButtonSound").GetComponent<AudioSource>().Play();
         if (PlayerPrefs.GetInt("coins") >= coins)
         {
-            int temp = PlayerPrefs.GetInt("coins") - coins;
-            PlayerPrefs.SetInt("coins", temp);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") - coins);
             BuyButtons[1].SetActive(false);
             PlayerPrefs.SetInt("MP5", 1);
         }
@@ -106,8 +104,7 @@ public class WeaponSelection : MonoBehaviour
         GameObject.Find("ButtonSound").GetComponent<AudioSource>().Play();
         if (PlayerPrefs.GetInt("coins") >= coins)
         {
-            int temp = PlayerPrefs.GetInt("coins") - coins;
-            PlayerPrefs.SetInt("coins", temp);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") - coins);
             BuyButtons[2].SetActive(false);
             PlayerPrefs.SetInt("AK47",1);
         }
@@ -121,8 +118,7 @@ public class WeaponSelection : MonoBehaviour
         GameObject.Find("ButtonSound").GetComponent<AudioSource>().Play();
         if (PlayerPrefs.GetInt("coins") >= coins)
         {
-            int temp = PlayerPrefs.GetInt("coins") - coins;
-            PlayerPrefs.SetInt("coins", temp);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") - coins);
             BuyButtons[3].SetActive(false);
             PlayerPrefs.SetInt("M4",1);
         }
@@ -162,8 +158,7 @@ public class WeaponSelection : MonoBehaviour
         for(int i=1;i<=100;i++)
         {
             yield return new WaitForSeconds(0.01f);
-            int temp = PlayerPrefs.GetInt("coins") + 1;
-            PlayerPrefs.SetInt("coins", temp);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 1);
         }
     }
 }
