@@ -180,7 +180,7 @@ public class GameTests
         Play("LevelSelection", "LevelSelectionFunc2 2", "wait 0.1", "trigger BusTarget Bus");
         RCC_CarControllerV3 bus = Get<RCC_CarControllerV3>("Bus");
         Assert.True(bus.speed == 0 && !bus.enabled && Get<Rigidbody>("Bus").constraints == RigidbodyConstraints.FreezeAll);
-        Assert.True(GameManager.Instance.cheased && Get<Button>("BikeOutButton").interactable && Active("Enemies"));
+        Assert.True(GameManager.Instance.chased && Get<Button>("BikeOutButton").interactable && Active("Enemies"));
         Program.Do("BikeInOutButtonFunc");
         Assert.True(Active("Enemies[0]"));
     }
@@ -216,7 +216,7 @@ public class GameTests
         Assert.Equal("FirstCar", Obj("ChaseCar").tag);
         Assert.True(!Active("ChaseCar") && Active("SecondCar") && !Active("LevelComplete"));
         Assert.True(Get<Button>("BikeInButton").interactable && Get<Image>("hand").enabled);
-        Assert.Equal((0, false), (GameManager.Instance.deadEnemies, GameManager.Instance.cheased));
+        Assert.Equal((0, false), (GameManager.Instance.deadEnemies, GameManager.Instance.chased));
         Program.Do("BikeInOutButtonFunc");
         Program.Do("move Bike[0] 0 0 190");
         Program.Do("BikeInOutButtonFunc");

@@ -24,7 +24,7 @@ public class BusTargetTrigger : MonoBehaviour
             other.gameObject.GetComponent<RCC_CarControllerV3>().speed = 0;
             other.gameObject.GetComponent<RCC_CarControllerV3>().enabled = false;
             other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
-            GameManager.Instance.cheased = true;
+            GameManager.Instance.chased = true;
 
             UnityEngine.GameObject.Find("BikeOutButton").GetComponent<UnityEngine.UI.Button>().interactable = true;
             UnityEngine.GameObject.Find("BikeOutButton").GetComponent<UnityEngine.Animator>().enabled = true;

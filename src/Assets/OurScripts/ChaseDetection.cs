@@ -24,14 +24,14 @@ public class ChaseDetection : MonoBehaviour
             target.gameObject.GetComponent<RCC_CarControllerV3>().speed = 0;
             target.gameObject.GetComponent<RCC_CarControllerV3>().enabled = false;
             target.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
-            if (!GameManager.Instance.cheased) {
+            if (!GameManager.Instance.chased) {
                 UnityEngine.GameObject.Find("BikeOutButton").GetComponent<UnityEngine.UI.Button>().interactable = true;
                 UnityEngine.GameObject.Find("BikeOutButton").GetComponent<UnityEngine.Animator>().enabled = true;
             
                 UnityEngine.GameObject.Find("hand").GetComponent<UnityEngine.Animator>().enabled = true;
                 UnityEngine.GameObject.Find("hand").GetComponent<UnityEngine.UI.Image>().enabled = true;
             }
-            GameManager.Instance.cheased = true;
+            GameManager.Instance.chased = true;
 
         }
     }

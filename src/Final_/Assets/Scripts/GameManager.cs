@@ -6,7 +6,7 @@ public class GameManager
 
     public int LevelNumber=1;
     public int deadEnemies = 0;
-    public bool cheased = false;
+    public bool chased = false;
     public bool flag = false;
     public bool LevelFail = false;
 

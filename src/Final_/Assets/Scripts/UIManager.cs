@@ -29,7 +29,7 @@ public class UIManager : MonoBehaviour
         FindObjectOfType<GoogleMobileAdsDemoScript>().RequestInterstitial();
         GameManager.Instance.LevelFail = false;
         GameManager.Instance.deadEnemies = 0;
-        GameManager.Instance.cheased = false;
+        GameManager.Instance.chased = false;
         GameManager.Instance.flag = false;
         for (int i=0;i<FPSSet.Length;i++)
         {
@@ -120,7 +120,7 @@ public class UIManager : MonoBehaviour
                 GameManager.Instance.flag = true;
                 GameObject.Find("UIManager2").GetComponent<UIManager2>().EnableSecondPart();
                 GameManager.Instance.deadEnemies = 0;
-                GameManager.Instance.cheased = false;
+                GameManager.Instance.chased = false;
                 GameObject.Find("BikeInButton").GetComponent<Button>().interactable = true;
                 GameObject.Find("BikeInButton").GetComponent<Animator>().enabled = true;
                 GameObject.Find("hand").GetComponent<Animator>().enabled = true;
@@ -147,7 +147,7 @@ public class UIManager : MonoBehaviour
                 GameManager.Instance.flag = true;
                 GameObject.Find("UIManager2").GetComponent<UIManager2>().EnableSecondPart();
                 GameManager.Instance.deadEnemies = 0;
-                GameManager.Instance.cheased = false;
+                GameManager.Instance.chased = false;
                 GameObject.Find("BikeInButton").GetComponent<Button>().interactable = true;
                 GameObject.Find("BikeInButton").GetComponent<Animator>().enabled = true;
                 GameObject.Find("hand").GetComponent<Animator>().enabled = true;
@@ -174,7 +174,7 @@ public class UIManager : MonoBehaviour
                 GameManager.Instance.flag = true;
                 GameObject.Find("UIManager2").GetComponent<UIManager2>().EnableSecondPart();
                 GameManager.Instance.deadEnemies = 0;
-                GameManager.Instance.cheased = false;
+                GameManager.Instance.chased = false;
                 GameObject.Find("BikeInButton").GetComponent<Button>().interactable = true;
                 GameObject.Find("BikeInButton").GetComponent<Animator>().enabled = true;
                 GameObject.Find("hand").GetComponent<Animator>().enabled = true;
@@ -211,7 +211,7 @@ public class UIManager : MonoBehaviour
             }
             FPSSet[1].transform.position =Bike[PlayerPrefs.GetInt("bike")].transform.position;
             flag = false;
-            if(!GameManager.Instance.flag && GameManager.Instance.cheased)
+            if(!GameManager.Instance.flag && GameManager.Instance.chased)
             {
                 GameObject[] LoadedItems = GameObject.FindGameObjectsWithTag("mapItem");
                 foreach(GameObject i in LoadedItems)
@@ -220,7 +220,7 @@ public class UIManager : MonoBehaviour
                 }
                 Enemies[0].SetActive(true);
             }
-            if (GameManager.Instance.flag && GameManager.Instance.cheased)
+            if (GameManager.Instance.flag && GameManager.Instance.chased)
             {
                 GameObject[] LoadedItems = GameObject.FindGameObjectsWithTag("mapItem");
                 foreach (GameObject i in LoadedItems)
