@@ -7,7 +7,7 @@ public class GameManager
     public int LevelNumber=1;
     public int deadEnemies = 0;
     public bool chased = false;
-    public bool flag = false;
+    public bool secondPart = false;
     public bool LevelFail = false;
 
     private GameManager(){ }

@@ -19,8 +19,8 @@ public class UIManager : MonoBehaviour
 
     int mint;
     float sec;
-    bool flag = true;
-    bool flag2 = true;
+    bool onBike = true;
+    bool payReward = true;
 
 	// Use this for initialization
 	void Start ()
@@ -30,7 +30,7 @@ public class UIManager : MonoBehaviour
         GameManager.Instance.LevelFail = false;
         GameManager.Instance.deadEnemies = 0;
         GameManager.Instance.chased = false;
-        GameManager.Instance.flag = false;
+        GameManager.Instance.secondPart = false;
         for (int i=0;i<FPSSet.Length;i++)
         {
             FPSSet[i].SetActive(false);
@@ -75,39 +75,39 @@ public class UIManager : MonoBehaviour
                     PlayerPrefs.SetInt("LevelNumber", PlayerPrefs.GetInt("LevelNumber") + 1);
                 }
 
-                if (GameManager.Instance.LevelNumber == 1 && flag2)
+                if (GameManager.Instance.LevelNumber == 1 && payReward)
                 {
-                    flag2 = false;
+                    payReward = false;
                     PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 500);
                 }
-                if (GameManager.Instance.LevelNumber == 2 && flag2)
+                if (GameManager.Instance.LevelNumber == 2 && payReward)
                 {
-                    flag2 = false;
+                    payReward = false;
                     PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 550);
                 }
-                if (GameManager.Instance.LevelNumber == 4 && flag2)
+                if (GameManager.Instance.LevelNumber == 4 && payReward)
                 {
-                    flag2 = false;
+                    payReward = false;
                     PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 650);
                 }
-                if (GameManager.Instance.LevelNumber == 5 && flag2)
+                if (GameManager.Instance.LevelNumber == 5 && payReward)
                 {
-                    flag2 = false;
+                    payReward = false;
                     PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 700);
                 }
-                if (GameManager.Instance.LevelNumber == 7 && flag2)
+                if (GameManager.Instance.LevelNumber == 7 && payReward)
                 {
-                    flag2 = false;
+                    payReward = false;
                     PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 800);
                 }
-                if (GameManager.Instance.LevelNumber == 8 && flag2)
+                if (GameManager.Instance.LevelNumber == 8 && payReward)
                 {
-                    flag2 = false;
+                    payReward = false;
                     PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 850);
                 }
-                if (GameManager.Instance.LevelNumber == 10 && flag2)
+                if (GameManager.Instance.LevelNumber == 10 && payReward)
                 {
-                    flag2 = false;
+                    payReward = false;
                     PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 950);
                 }
                 Invoke("ShowLevelCompleteMenu", 2);
@@ -115,9 +115,9 @@ public class UIManager : MonoBehaviour
         }
         if(GameManager.Instance.LevelNumber == 3)
         {
-            if (GameManager.Instance.deadEnemies >= noOfEnemies && !GameManager.Instance.flag)
+            if (GameManager.Instance.deadEnemies >= noOfEnemies && !GameManager.Instance.secondPart)
             {
-                GameManager.Instance.flag = true;
+                GameManager.Instance.secondPart = true;
                 GameObject.Find("UIManager2").GetComponent<UIManager2>().EnableSecondPart();
                 GameManager.Instance.deadEnemies = 0;
                 GameManager.Instance.chased = false;
@@ -126,15 +126,15 @@ public class UIManager : MonoBehaviour
                 GameObject.Find("hand").GetComponent<Animator>().enabled = true;
                 GameObject.Find("hand").GetComponent<Image>().enabled = true;
             }
-            else if (GameManager.Instance.deadEnemies == 1 && GameManager.Instance.flag)
+            else if (GameManager.Instance.deadEnemies == 1 && GameManager.Instance.secondPart)
             {
                 if (PlayerPrefs.GetInt("LevelNumber") <= GameManager.Instance.LevelNumber)
                 {
                     PlayerPrefs.SetInt("LevelNumber", PlayerPrefs.GetInt("LevelNumber") + 1);
                 }
-                if (GameManager.Instance.LevelNumber == 3 && flag2)
+                if (GameManager.Instance.LevelNumber == 3 && payReward)
                 {
-                    flag2 = false;
+                    payReward = false;
                     PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 600);
                 }
                 Invoke("ShowLevelCompleteMenu", 2);
@@ -142,9 +142,9 @@ public class UIManager : MonoBehaviour
         }
         if (GameManager.Instance.LevelNumber == 6)
         {
-            if (GameManager.Instance.deadEnemies >= noOfEnemies && !GameManager.Instance.flag)
+            if (GameManager.Instance.deadEnemies >= noOfEnemies && !GameManager.Instance.secondPart)
             {
-                GameManager.Instance.flag = true;
+                GameManager.Instance.secondPart = true;
                 GameObject.Find("UIManager2").GetComponent<UIManager2>().EnableSecondPart();
                 GameManager.Instance.deadEnemies = 0;
                 GameManager.Instance.chased = false;
@@ -153,15 +153,15 @@ public class UIManager : MonoBehaviour
                 GameObject.Find("hand").GetComponent<Animator>().enabled = true;
                 GameObject.Find("hand").GetComponent<Image>().enabled = true;
             }
-            else if (GameManager.Instance.deadEnemies == 1 && GameManager.Instance.flag)
+            else if (GameManager.Instance.deadEnemies == 1 && GameManager.Instance.secondPart)
             {
                 if (PlayerPrefs.GetInt("LevelNumber") <= GameManager.Instance.LevelNumber)
                 {
                     PlayerPrefs.SetInt("LevelNumber", PlayerPrefs.GetInt("LevelNumber") + 1);
                 }
-                if (GameManager.Instance.LevelNumber == 6 && flag2)
+                if (GameManager.Instance.LevelNumber == 6 && payReward)
                 {
-                    flag2 = false;
+                    payReward = false;
                     PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 750);
                 }
                 Invoke("ShowLevelCompleteMenu", 2);
@@ -169,9 +169,9 @@ public class UIManager : MonoBehaviour
         }
         if (GameManager.Instance.LevelNumber == 9)
         {
-            if (GameManager.Instance.deadEnemies >= noOfEnemies && !GameManager.Instance.flag)
+            if (GameManager.Instance.deadEnemies >= noOfEnemies && !GameManager.Instance.secondPart)
             {
-                GameManager.Instance.flag = true;
+                GameManager.Instance.secondPart = true;
                 GameObject.Find("UIManager2").GetComponent<UIManager2>().EnableSecondPart();
                 GameManager.Instance.deadEnemies = 0;
                 GameManager.Instance.chased = false;
@@ -180,15 +180,15 @@ public class UIManager : MonoBehaviour
                 GameObject.Find("hand").GetComponent<Animator>().enabled = true;
                 GameObject.Find("hand").GetComponent<Image>().enabled = true;
             }
-            else if (GameManager.Instance.deadEnemies == 1 && GameManager.Instance.flag)
+            else if (GameManager.Instance.deadEnemies == 1 && GameManager.Instance.secondPart)
             {
                 if (PlayerPrefs.GetInt("LevelNumber") <= GameManager.Instance.LevelNumber)
                 {
                     PlayerPrefs.SetInt("LevelNumber",PlayerPrefs.GetInt("LevelNumber") + 1);
                 }
-                if (GameManager.Instance.LevelNumber == 9 && flag2)
+                if (GameManager.Instance.LevelNumber == 9 && payReward)
                 {
-                    flag2 = false;
+                    payReward = false;
                     PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 900);
                 }
                 Invoke("ShowLevelCompleteMenu", 2);
@@ -200,7 +200,7 @@ public class UIManager : MonoBehaviour
     {
         GameObject.Find("hand").GetComponent<Animator>().enabled = false;
         GameObject.Find("hand").GetComponent<Image>().enabled = false;
-        if (flag)
+        if (onBike)
         {
             Time.timeScale = 1;
             BikeSet.SetActive(false);
@@ -210,8 +210,8 @@ public class UIManager : MonoBehaviour
                 FPSSet[i].SetActive(true);
             }
             FPSSet[1].transform.position =Bike[PlayerPrefs.GetInt("bike")].transform.position;
-            flag = false;
-            if(!GameManager.Instance.flag && GameManager.Instance.chased)
+            onBike = false;
+            if(!GameManager.Instance.secondPart && GameManager.Instance.chased)
             {
                 GameObject[] LoadedItems = GameObject.FindGameObjectsWithTag("mapItem");
                 foreach(GameObject i in LoadedItems)
@@ -220,7 +220,7 @@ public class UIManager : MonoBehaviour
                 }
                 Enemies[0].SetActive(true);
             }
-            if (GameManager.Instance.flag && GameManager.Instance.chased)
+            if (GameManager.Instance.secondPart && GameManager.Instance.chased)
             {
                 GameObject[] LoadedItems = GameObject.FindGameObjectsWithTag("mapItem");
                 foreach (GameObject i in LoadedItems)
@@ -233,7 +233,7 @@ public class UIManager : MonoBehaviour
             GameObject.Find("BikeInButton").GetComponent<Button>().interactable = false;
             GameObject.Find("BikeInButton").GetComponent<Animator>().enabled = false;
         }
-        else if(!flag)
+        else if(!onBike)
         {
             Time.timeScale = 1;
             Bike[PlayerPrefs.GetInt("bike")].transform.position = FPSSet[0].transform.position;
@@ -247,7 +247,7 @@ public class UIManager : MonoBehaviour
             }
             BikeSet.SetActive(true);
             Bike[PlayerPrefs.GetInt("bike")].SetActive(true);
-            flag = true;
+            onBike = true;
             GameObject.Find("MiniMap").GetComponent<bl_MiniMap>().MiniMapRotation = new Vector3(0, 0, 0);
         }
     }
